@@ -134,5 +134,12 @@ namespace XMLIntegration.Tests
 			Assert.Contains("NodeType - 'Text' NodeName - '' NodeValue - 'note'", log);
 		}
 
+		[Fact]
+		public void ASecondExtractOnOneInstanceReadsItsOwnFile()
+		{
+			IIntegration integration = new XmlSourceIntegration();
+			Assert.Equal(new[] { "8," }, Rows(Run("<Company CompanyID=\"8\"></Company>", integration), "CompanyInfo"));
+			Assert.Equal(new[] { "9," }, Rows(Run("<Company CompanyID=\"9\"></Company>", integration), "CompanyInfo"));
+		}
 	}
 }

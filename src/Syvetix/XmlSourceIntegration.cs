@@ -106,8 +106,8 @@ namespace Syvetix
 			xmlr.XmlResolver = null;
 			DataTableEx curtable = new DataTableEx();
 			Stack stack = new Stack();
-            creditReductionMappedNodeNames.Add(@"ReductionWagesAmount", @"FutaTaxableWages");
-            creditReductionMappedNodeNames.Add(@"ReductionAmount", @"CreditReduction");
+            creditReductionMappedNodeNames[@"ReductionWagesAmount"] = @"FutaTaxableWages";
+            creditReductionMappedNodeNames[@"ReductionAmount"] = @"CreditReduction";
 
 			totbar.Maximum = (int)stream.Length;
 			curbar.Value = 0;
