@@ -57,7 +57,12 @@ namespace XMLIntegration.Tests
 			integration.Init(new string[] { path });
 			ProgressBar totbar = new ProgressBar();
 			Label curlab = new Label();
-			MagDataSet mds = integration.Extract(new ProgressBar(), totbar, curlab);
+			MagDataSet mds;
+			// Another program holds the file open and lets others only read it.
+			using(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+			{
+				mds = integration.Extract(new ProgressBar(), totbar, curlab);
+			}
 
 			Assert.Equal(new[] { "12,Y", "13,N" }, Rows(mds, "CompanyInfo"));
 			Assert.Equal(new[] { "12,1", "12," }, Rows(mds, "EmployeeInfo"));
@@ -123,8 +128,8 @@ namespace XMLIntegration.Tests
 		[Fact]
 		public void BadValuesAndTextAreLoggedAndReadingGoesOn()
 		{
-			MagDataSet mds = Run("<CreatorName Value=\"SyveTix Software\"/><Company CompanyID=\"7\">note<Liability LiabilityID=\"L\"><SubjectWages Value=\"abc\"/></Liability>"
-				+ "<Employee EmployeeID=\"1\"></Employee></Company>");
+			MagDataSet mds = Run("<CreatorName/><CreatorName Value=\"SyveTix Software\"/><Company CompanyID=\"7\">note<Liability LiabilityID=\"L\"><SubjectWages Value=\"abc\"/></Liability>"
+				+ "<Employee EmployeeID=\"1\"></Employee></Company><Company CompanyID=\"8\"></Vendor>");
 
 			Assert.True(mds.combined);
 			Assert.Equal(new[] { "7,L,," }, Rows(mds, "LiabilityInfo"));
@@ -132,6 +137,7 @@ namespace XMLIntegration.Tests
 			string log = Log();
 			Assert.Contains("Error attempting to put data in field", log);
 			Assert.Contains("NodeType - 'Text' NodeName - '' NodeValue - 'note'", log);
+			Assert.Contains("Error reading the Xml file, so reading stopped: The 'Company' start tag", log);
 		}
 
 		[Fact]

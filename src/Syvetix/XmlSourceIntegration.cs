@@ -88,7 +88,7 @@ namespace Syvetix
 				MagDataSet.WriteIfLogging("The path passed in ('" + path + "') is not a valid file, the integration failed.");
 				return mds;
 			}
-			using(FileStream fs = new FileStream(path,FileMode.Open))
+			using(FileStream fs = new FileStream(path,FileMode.Open,FileAccess.Read))
 			{
 				return Extract(fs, curbar, totbar, curlab);
 			}
@@ -124,7 +124,7 @@ namespace Syvetix
 					// Position is the underlying stream's, which the reader's buffering keeps
 					// ahead of the node being read, so the bar runs early.
 					totbar.Value = (int)stream.Position;
-					if(xmlr.Name=="CreatorName" && xmlr.NodeType == XmlNodeType.Element && xmlr["Value"].ToString()=="SyveTix Software")
+					if(xmlr.Name=="CreatorName" && xmlr.NodeType == XmlNodeType.Element && xmlr["Value"]=="SyveTix Software")
 					{
 						mds.combined = true;
 					}
@@ -541,11 +541,12 @@ namespace Syvetix
                     }
 				}
 			}
-			catch (Exception)
+			catch (Exception exc)
 			{
+				MagDataSet.WriteIfLogging("Error reading the Xml file, so reading stopped: " + exc.Message);
 			}
-			// Any exception that escapes the loop stops reading. The rows loaded so far are still
-			// returned, and the log is still closed.
+			// Any exception that escapes the loop is logged and stops reading. The rows loaded so far
+			// are still returned, and the log is still closed.
 			MagDataSet.WriteIfLogging("We had " + missingpk.ToString() + " missing/blank primary keys (for speed purposes)");
 			if(MagDataSet.logwriter!=null)
 			{
