@@ -218,12 +218,11 @@ namespace Syvetix
 								{
 									try
 									{
-										DataRow newrow;
-										newrow = mds.Company941ScheduleB.NewRow();
+										DataRow newrow = mds.Company941ScheduleB.NewRow();
 										newrow["CompanyID"] = ((DataRow)currentrows[curtable.TableName])["CompanyID"];
 										newrow["Month"] = curmonth;
-										newrow["Day"] = xmlr.GetAttribute("Day");;
-										newrow["DailyTaxLiability"] = xmlr.GetAttribute("Value");;
+										newrow["Day"] = xmlr.GetAttribute("Day");
+										newrow["DailyTaxLiability"] = xmlr.GetAttribute("Value");
 										mds.Company941ScheduleB.AddRow(newrow);
 									}
 									catch(Exception exc)
