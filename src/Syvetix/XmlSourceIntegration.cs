@@ -176,7 +176,7 @@ namespace Syvetix
 							{
 								try
 								{
-									((DataRow)currentrows[curtable.TableName])["Box12" + xmlr["Code"].ToString().Trim()]=xmlr["Value"];
+									((DataRow)currentrows[curtable.TableName])["Box12" + xmlr["Code"].Trim()]=xmlr["Value"];
 								}
 								catch(Exception exc)
 								{
@@ -192,7 +192,7 @@ namespace Syvetix
 					{
 						try
 						{
-							((DataRow)currentrows[curtable.TableName])["Box" + xmlr["Number"].ToString().Trim().ToUpper()]=xmlr["Value"];
+							((DataRow)currentrows[curtable.TableName])["Box" + xmlr["Number"].Trim().ToUpper()]=xmlr["Value"];
 						}
 						catch(Exception exc)
 						{
